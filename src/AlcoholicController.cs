@@ -49,6 +49,7 @@ public class AlcoholicController : MonoBehaviour
         _rigidbody = GetComponent<Rigidbody>();
 		// Each enemy gets its own speed within ±10% of BaseSpeed: 4 gives 3.6 to 4.4.
 		_speed = BaseSpeed * (1f + Random.Range(-0.1f, 0.1f));
+		navMeshScript.speed = _speed;
 		_player = FindObjectOfType<PlayerScript>();
         spriteRenderer = GetComponentInChildren<SpriteRenderer>();
         Al_animator = GetComponentInChildren<Animator>();
@@ -81,7 +82,8 @@ public class AlcoholicController : MonoBehaviour
 
             animDirection = 0;
             closestDirection.x = System.Math.Sign(closestDirection.x);
-            // Branches that don't assign flipX leave it as the last frame set it.
+            // Right-facing sides clear flipX; the branches that don't assign it (directions 1 and 0)
+            // leave it as the last frame set it.
             switch ((int)closestDirection.x)
             {
                 case 1:
@@ -89,12 +91,14 @@ public class AlcoholicController : MonoBehaviour
                     {
                         case 0:
                             animDirection = 2;
+                            spriteRenderer.flipX = false;
                             break;
                         case 1:
                             animDirection = 1;
                             break;
                         case -1:
                             animDirection = 3;
+                            spriteRenderer.flipX = false;
                             break;
                     }
                     break;

@@ -37,10 +37,10 @@ public class BarilSpawner : MonoBehaviour
             {
                 // Integer Range excludes its maximum, so x falls in -16..17 and z in -18..17.
                 Vector3 position = new Vector3(UnityEngine.Random.Range(min_x,max_x), 17.31f, UnityEngine.Random.Range(min_z,max_z));
+                baril.canNoise = _canNoise;
                 Instantiate(baril, position,Quaternion.identity);
                 nbBaril++;
                 lastSpawn=Time.time;
-                baril.canNoise = _canNoise;
             }
         }
     }
