@@ -12,9 +12,7 @@ namespace UnityEngine
     /// </summary>
     public class Object
     {
-        private string objectName;
-
-        public virtual string name { get => objectName; set => objectName = value; }
+        public virtual string name { get; set; }
 
         /// <summary>
         /// Copies a GameObject, or the GameObject of a component, with its components as they are
