@@ -17,7 +17,8 @@ public class BarilSpawner : MonoBehaviour
 
     public int max_z = 18;
     /// <summary>
-    /// Static count shared with Baril, which decrements it on pickup.
+    /// Static count shared with Baril, which decrements it on pickup. Start clears it, as a new
+    /// map holds no baril.
     /// </summary>
     public static int nbBaril;
 
@@ -26,7 +27,7 @@ public class BarilSpawner : MonoBehaviour
     private void Start()
     {
         lastSpawn = Time.time;
-        
+        nbBaril = 0;
     }
 
     private void FixedUpdate()

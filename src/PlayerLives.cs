@@ -66,7 +66,7 @@ public class PlayerLives : MonoBehaviour
             }
             else
             {
-                newIndex = UnityEngine.Random.Range(previousAudio, soundEffects.Count);
+                newIndex = UnityEngine.Random.Range(previousAudio + 1, soundEffects.Count - 1);
             }
 
         }

@@ -21,7 +21,8 @@ public class WaveController : MonoBehaviour
     public List<SpawningPointController> spawners;
 
     /// <summary>
-    /// Set and cleared by PlayerScript with AlcoholicController._blind.
+    /// Set and cleared by PlayerScript with AlcoholicController._blind. Awake clears both, as a
+    /// new map starts with the player outside the bar.
     /// </summary>
     public static bool _blind;
 
@@ -36,6 +37,8 @@ public class WaveController : MonoBehaviour
 
     private void Awake()
     {
+        AlcoholicController._blind = false;
+        _blind = false;
         StartCoroutine(gameGeneration());
     }
     

@@ -64,8 +64,10 @@ public class EnemyTests : GameTest
     [Fact]
     public void SpawnersTakeTurnsWithRandomTypesAndPauseWhileBlind()
     {
-        WaveController._blind = true;
         Load("MapScene");
+        // Keeps the waves out: their first enemy is gone, the rest are dropped.
+        WaveController._blind = true;
+        Object.Destroy(Find<AlcoholicController>().gameObject);
         SpawnersController spawners = Find<SpawnersController>();
         Seconds(5.9f);
         Assert.Equal(0, Count<AlcoholicController>());

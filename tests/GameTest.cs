@@ -23,9 +23,6 @@ public abstract class GameTest : IDisposable
         Scenes.Register();
         PlayerPrefs.FilePath = Path.GetTempFileName();
         UnityEngine.Random.InitState(7);
-        AlcoholicController._blind = false;
-        WaveController._blind = false;
-        BarilSpawner.nbBaril = 0;
         Home.playerSprite = 1;
         Console.SetOut(output);
     }

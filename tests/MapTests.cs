@@ -21,6 +21,11 @@ public class MapTests : GameTest
         Assert.True(AlcoholicController._blind && WaveController._blind);
         bar.SendMessage("OnTriggerExit", PlayerCollider);
         Assert.False(AlcoholicController._blind || WaveController._blind);
+
+        // A run that ends inside the bar doesn't leave the next one blind.
+        bar.SendMessage("OnTriggerEnter", PlayerCollider);
+        Load("MapScene");
+        Assert.False(AlcoholicController._blind || WaveController._blind);
     }
 
     [Fact]
@@ -72,6 +77,11 @@ public class MapTests : GameTest
         Assert.Equal(2, BarilSpawner.nbBaril);
         Frames(1);
         Assert.Equal(2, Count<Baril>());
+
+        // A restarted map counts its own barils.
+        Load("MapScene");
+        Seconds(5.2f);
+        Assert.Equal(1, Count<Baril>());
     }
 
     [Fact]
