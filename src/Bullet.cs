@@ -25,12 +25,12 @@ public class Bullet : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision other)
     {
-        AlcoholicController alcoholicHealth = other.collider.GetComponent<AlcoholicController>();
+        AlcoholicController alcoholic = other.collider.GetComponent<AlcoholicController>();
 
         //Check if hit is not null
-        if (alcoholicHealth != null)
+        if (alcoholic != null)
         {
-            alcoholicHealth.Die();
+            alcoholic.Die();
         }
 
         Destroy(this.gameObject); // Destroy the bullet

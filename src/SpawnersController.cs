@@ -13,7 +13,7 @@ public class SpawnersController : MonoBehaviour
 
     private int _listLength;
 
-    private int _temp;
+    private int _typeIndex;
 
     private PlayerScript _player;
 
@@ -39,8 +39,8 @@ public class SpawnersController : MonoBehaviour
         {
             {
                 // temp must not be empty. The integer upper bound is exclusive.
-                _temp = UnityEngine.Random.Range(0, temp.Count);
-                spawningPoints[nextSpawnPoint].InstantiateAlcoholic(temp[_temp]);
+                _typeIndex = UnityEngine.Random.Range(0, temp.Count);
+                spawningPoints[nextSpawnPoint].InstantiateAlcoholic(temp[_typeIndex]);
                 // Wraps around. spawningPoints must not be empty.
                 nextSpawnPoint = (nextSpawnPoint + 1) % spawningPoints.Count;
                 lastSpawn = Time.time;
