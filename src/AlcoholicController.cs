@@ -63,14 +63,13 @@ public class AlcoholicController : MonoBehaviour
 		{
             // Fixed tilt so the billboard sprite faces the camera whatever the body's rotation.
             spriteRenderer.transform.rotation=Quaternion.Euler( 30,40,0);
-            Vector3 toPlayer = (_player.transform.position - base.transform.position).normalized;
+            Vector3 toPlayer = (_player.transform.position - transform.position).normalized;
             // Seeded with the first entry. With the strict < below, ties keep the earlier
             // direction in the array.
             Vector3 closestDirection = directions[0];
             float minDistance = Vector3.Distance(toPlayer, closestDirection);
-            Vector3[] candidates = directions;
             int animDirection;
-            foreach (Vector3 direction in candidates)
+            foreach (Vector3 direction in directions)
             {
                 float distance = Vector3.Distance(toPlayer, direction);
                 if (distance < minDistance)
@@ -155,7 +154,7 @@ public class AlcoholicController : MonoBehaviour
 
 	public void Die()
 	{
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	/// <summary>

@@ -36,7 +36,7 @@ public class PlayerSpriteAnimation : MonoBehaviour
         // Input is sampled in PlayerController's FixedUpdate, so it can lag by one fixed step.
         Vector3 moveVector = playerController.GetMoveFixed();
         // Uses signs of the unrotated axes, so a slight stick tilt counts as a full direction.
-        Vector3 roundedMove = new Vector3((int) System.Math.Sign(moveVector.x),0, (int) System.Math.Sign(moveVector.z));
+        Vector3 roundedMove = new Vector3(System.Math.Sign(moveVector.x),0, System.Math.Sign(moveVector.z));
         
         int newDirection = 0;
         // Side gives 3, up diagonals 2, down diagonals 4, straight up 1, straight down 5 and idle

@@ -16,7 +16,7 @@ public class WaveController : MonoBehaviour
 
     public List<WaveSO> waves;
 
-    public List<UnityEngine.AudioSource> audios;
+    public List<AudioSource> audios;
 
     public List<SpawningPointController> spawners;
 
@@ -31,7 +31,7 @@ public class WaveController : MonoBehaviour
     private int numberOfSpawner;
 
     [SerializeField]
-    private TMPro.TextMeshProUGUI waveText;
+    private TextMeshProUGUI waveText;
 
     public List<PostProcessVolume> postList;
 
@@ -51,8 +51,7 @@ public class WaveController : MonoBehaviour
         float weightInit = post.weight;
         for (float timer = 0; timer < time; timer += Time.deltaTime)
         {
-            float newWeight = weightInit + (goal - weightInit) * (timer / time);
-            post.weight = newWeight;
+            post.weight = weightInit + (goal - weightInit) * (timer / time);
             yield return null;
         }
         post.weight = goal;
